@@ -89,7 +89,7 @@ namespace JupyterNotebooksExporter.templates
         {
             // Each File.ReadAllLines here runs while the list is being built, in entry order. A
             // missing template therefore throws FileNotFoundException or
-            // DirectoryNotFoundException before the output file is touched. The templates\ paths
+            // DirectoryNotFoundException before the output file is touched. The templates/ paths
             // are relative, so they resolve against the process's current directory. ReadAllLines
             // drops line terminators, and the appended "\n" gives every line its own trailing
             // newline, including the last. Joining the strings with no separator then rebuilds the
@@ -127,7 +127,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "helpers",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\helpers_single." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/helpers_single." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -147,7 +147,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "scoring",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\scoring_single_model." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/scoring_single_model." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -197,12 +197,12 @@ namespace JupyterNotebooksExporter.templates
             };
 
             // Replaces any existing file of that name and writes UTF-8 without a byte order mark.
-            // WriteAllText does not create folders, so a missing structures directory throws
-            // DirectoryNotFoundException. The output folder is an absolute path, while templates
-            // are read relative to the current directory, so the two locations do not move
-            // together. Indented formatting only changes whitespace, and LoadStructure reads it
-            // back the same way.
-            File.WriteAllText(@"C:\_svn\gxpt4\JupyterNotebooksExporter\structures\" + language + ".structure.default.json",
+            // WriteAllText does not create folders, so a missing templates directory throws
+            // DirectoryNotFoundException. The layouts are written into the same templates folder,
+            // relative to the current directory, that the sources are read from; run in the
+            // program's folder, that is where exports read them. Indented formatting only changes
+            // whitespace, and LoadStructure reads it back the same way.
+            File.WriteAllText(@"templates/" + language + ".structure.default.json",
                 JsonConvert.SerializeObject(nbStructure, Formatting.Indented));
 
             // Returns the number of entries written, which is 14 for this layout.
@@ -246,7 +246,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "helpers",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\helpers_single." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/helpers_single." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -266,7 +266,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "scoring",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\scoring_single_model_ls." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/scoring_single_model_ls." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -315,7 +315,7 @@ namespace JupyterNotebooksExporter.templates
                 }
             };
 
-            File.WriteAllText(@"C:\_svn\gxpt4\JupyterNotebooksExporter\structures\" + language + ".structure.ls.json",
+            File.WriteAllText(@"templates/" + language + ".structure.ls.json",
                 JsonConvert.SerializeObject(nbStructure, Formatting.Indented));
 
             // Returns 14.
@@ -358,7 +358,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "helpers",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\helpers." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/helpers." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -378,7 +378,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "scoring",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\scoring_ensemble_ls." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/scoring_ensemble_ls." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -427,7 +427,7 @@ namespace JupyterNotebooksExporter.templates
                 }
             };
 
-            File.WriteAllText(@"C:\_svn\gxpt4\JupyterNotebooksExporter\structures\" + language + ".structure.ls.ensemble.json",
+            File.WriteAllText(@"templates/" + language + ".structure.ls.ensemble.json",
                 JsonConvert.SerializeObject(nbStructure, Formatting.Indented));
 
             // Returns 14.
@@ -477,7 +477,7 @@ namespace JupyterNotebooksExporter.templates
                 new Entry()
                 {
                     Name = "helpers",
-                    Contents = File.ReadAllLines(@"templates\helpers." + ext).Select(l => l + "\n").ToList(),
+                    Contents = File.ReadAllLines(@"templates/helpers." + ext).Select(l => l + "\n").ToList(),
                     ProcessContents = true,
                     IsCode = true
                 },
@@ -486,7 +486,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "ensemble_evaluation",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\ensemble_evaluation." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/ensemble_evaluation." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -499,7 +499,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "ensemble_charts",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\ensemble_charts." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/ensemble_charts." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -519,7 +519,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "scoring",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\scoring_ensemble." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/scoring_ensemble." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -568,7 +568,7 @@ namespace JupyterNotebooksExporter.templates
                 }
             };
 
-            File.WriteAllText(@"C:\_svn\gxpt4\JupyterNotebooksExporter\structures\" + language + ".structure.default.ensemble.json",
+            File.WriteAllText(@"templates/" + language + ".structure.default.ensemble.json",
                 JsonConvert.SerializeObject(nbStructure, Formatting.Indented));
 
             // Returns 18: the 14 shared entries plus the evaluation and charts pairs.
@@ -611,7 +611,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "helpers",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\helpers_single." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/helpers_single." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -631,7 +631,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "scoring",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\scoring_single_model." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/scoring_single_model." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -681,14 +681,14 @@ namespace JupyterNotebooksExporter.templates
             };
 
             // Written first. The probability file below only gets written if this call succeeds.
-            File.WriteAllText(@"C:\_svn\gxpt4\JupyterNotebooksExporter\structures\" + language + ".structure.classification.json",
+            File.WriteAllText(@"templates/" + language + ".structure.classification.json",
                 JsonConvert.SerializeObject(nbStructure, Formatting.Indented));
 
             // The probability file receives the same serialized layout as the classification file.
             // Both are written only by this method, so they stay identical. If the first write
             // succeeds and this one throws, the classification file is already replaced while the
             // probability file keeps its old contents.
-            File.WriteAllText(@"C:\_svn\gxpt4\JupyterNotebooksExporter\structures\" + language + ".structure.probability.json",
+            File.WriteAllText(@"templates/" + language + ".structure.probability.json",
                 JsonConvert.SerializeObject(nbStructure, Formatting.Indented));
 
             // Returns 14. Both files hold this one list, so the count applies to each.
@@ -730,7 +730,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "helpers",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\helpers." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/helpers." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -750,7 +750,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "scoring",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\scoring_ensemble." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/scoring_ensemble." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -799,7 +799,7 @@ namespace JupyterNotebooksExporter.templates
                 }
             };
 
-            File.WriteAllText(@"C:\_svn\gxpt4\JupyterNotebooksExporter\structures\" + language + ".structure.raw.ensemble.json",
+            File.WriteAllText(@"templates/" + language + ".structure.raw.ensemble.json",
                 JsonConvert.SerializeObject(nbStructure, Formatting.Indented));
 
             // Returns 14.
@@ -846,7 +846,7 @@ namespace JupyterNotebooksExporter.templates
                 new Entry()
                 {
                     Name = "helpers",
-                    Contents = File.ReadAllLines(@"templates\helpers." + ext).Select(l => l + "\n").ToList(),
+                    Contents = File.ReadAllLines(@"templates/helpers." + ext).Select(l => l + "\n").ToList(),
                     ProcessContents = true,
                     IsCode = true
                 },
@@ -855,7 +855,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "ensemble_evaluation",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\ensemble_evaluation_classification." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/ensemble_evaluation_classification." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -868,7 +868,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "ensemble_charts",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\ensemble_charts_classification." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/ensemble_charts_classification." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -888,7 +888,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "scoring",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\scoring_ensemble_classification." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/scoring_ensemble_classification." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -937,7 +937,7 @@ namespace JupyterNotebooksExporter.templates
                 }
             };
 
-            File.WriteAllText(@"C:\_svn\gxpt4\JupyterNotebooksExporter\structures\" + language + ".structure.classification.ensemble.json",
+            File.WriteAllText(@"templates/" + language + ".structure.classification.ensemble.json",
                 JsonConvert.SerializeObject(nbStructure, Formatting.Indented));
 
             // Returns 18.
@@ -987,7 +987,7 @@ namespace JupyterNotebooksExporter.templates
                 new Entry()
                 {
                     Name = "helpers",
-                    Contents = File.ReadAllLines(@"templates\helpers." + ext).Select(l => l + "\n").ToList(),
+                    Contents = File.ReadAllLines(@"templates/helpers." + ext).Select(l => l + "\n").ToList(),
                     ProcessContents = true,
                     IsCode = true
                 },
@@ -996,7 +996,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "ensemble_evaluation",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\ensemble_evaluation_probability." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/ensemble_evaluation_probability." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -1009,7 +1009,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "ensemble_charts",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\ensemble_charts_classification." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/ensemble_charts_classification." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -1029,7 +1029,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "scoring",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\scoring_ensemble." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/scoring_ensemble." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -1078,7 +1078,7 @@ namespace JupyterNotebooksExporter.templates
                 }
             };
 
-            File.WriteAllText(@"C:\_svn\gxpt4\JupyterNotebooksExporter\structures\" + language + ".structure.probability.ensemble.json",
+            File.WriteAllText(@"templates/" + language + ".structure.probability.ensemble.json",
                 JsonConvert.SerializeObject(nbStructure, Formatting.Indented));
 
             // Returns 18.
@@ -1123,7 +1123,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "helpers",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\helpers_single." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/helpers_single." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -1143,7 +1143,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "scoring",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\scoring_single_model." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/scoring_single_model." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -1163,7 +1163,7 @@ namespace JupyterNotebooksExporter.templates
             };
 
             // Overwrites any earlier time series layout for this language.
-            File.WriteAllText(@"C:\_svn\gxpt4\JupyterNotebooksExporter\structures\" + language + ".structure.timeseries.json",
+            File.WriteAllText(@"templates/" + language + ".structure.timeseries.json",
                 JsonConvert.SerializeObject(nbStructure, Formatting.Indented));
 
             // Returns 10: four opening entries, helpers, three scoring entries and one dataset
@@ -1212,7 +1212,7 @@ namespace JupyterNotebooksExporter.templates
                 new Entry()
                 {
                     Name = "helpers",
-                    Contents = File.ReadAllLines(@"templates\helpers." + ext).Select(l => l + "\n").ToList(),
+                    Contents = File.ReadAllLines(@"templates/helpers." + ext).Select(l => l + "\n").ToList(),
                     ProcessContents = true,
                     IsCode = true
                 },
@@ -1221,7 +1221,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "ensemble_evaluation",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\ensemble_evaluation_time_series." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/ensemble_evaluation_time_series." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -1234,7 +1234,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "ensemble_charts",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\ensemble_charts_time_series." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/ensemble_charts_time_series." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -1254,7 +1254,7 @@ namespace JupyterNotebooksExporter.templates
                     Name = "scoring",
                     ProcessContents = true,
                     IsCode = true,
-                    Contents = File.ReadAllLines(@"templates\scoring_ensemble." + ext).Select(l => l + "\n").ToList()
+                    Contents = File.ReadAllLines(@"templates/scoring_ensemble." + ext).Select(l => l + "\n").ToList()
                 },
                 new Entry()
                 {
@@ -1274,7 +1274,7 @@ namespace JupyterNotebooksExporter.templates
             };
 
             // Overwrites any earlier ensemble time series layout for this language.
-            File.WriteAllText(@"C:\_svn\gxpt4\JupyterNotebooksExporter\structures\" + language + ".structure.timeseries.ensemble.json",
+            File.WriteAllText(@"templates/" + language + ".structure.timeseries.ensemble.json",
                 JsonConvert.SerializeObject(nbStructure, Formatting.Indented));
 
             // Returns 14.

@@ -1,0 +1,7 @@
+plt.figure(figsize=(10, 5))
+plt.plot(target.values, label="Target")
+plt.plot(outputs["Mean"].values, label="Mean")
+plt.plot(outputs["Median"].values, label="Median")
+plt.xlabel("Record")
+plt.legend()
+plt.show()

@@ -1,0 +1,7 @@
+plt.figure(figsize=(10, 5))
+plt.plot(series.values, label=series.name)
+plt.plot(range(n, len(series)), outputs["Mean"], label="Mean")
+plt.plot(range(n, len(series)), outputs["Median"], label="Median")
+plt.xlabel("Point")
+plt.legend()
+plt.show()

@@ -1,0 +1,6 @@
+data <- as.numeric(strsplit(readline("Values separated by commas: "), ",")[[1]])
+scores <- c({LIST_MODEL_CALLS})
+names(scores) <- c({LIST_MODEL_NAMES})
+print(scores)
+cat("Mean:", mean(scores), "\n")
+cat("Median:", median(scores), "\n")

@@ -1,0 +1,6 @@
+data <- as.numeric(strsplit(readline("Values separated by commas: "), ",")[[1]])
+classes <- as.integer(c({LIST_MODEL_CALLS}))
+names(classes) <- c({LIST_MODEL_NAMES})
+print(classes)
+counts <- table(classes)
+cat("Majority:", names(counts)[which.max(counts)], "\n")

@@ -1,0 +1,6 @@
+data <- as.numeric(strsplit(readline("0/1 values separated by commas: "), ",")[[1]])
+scores <- as.integer(c({LIST_MODEL_CALLS}))
+names(scores) <- c({LIST_MODEL_NAMES})
+print(scores)
+counts <- table(scores)
+cat("Majority:", names(counts)[which.max(counts)], "\n")

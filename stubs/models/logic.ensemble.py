@@ -1,0 +1,11 @@
+# Stand-in for ensemble code from the modelling program that calls the exporter: three models,
+# each followed by the BREAK line at which the exporter splits them; logic models of a, b, c.
+def model1(d):
+    return int(d[0] and d[1])
+<BREAK/>
+def model2(d):
+    return int(d[0] or d[2])
+<BREAK/>
+def model3(d):
+    return int(d[0] != d[1])
+<BREAK/>
