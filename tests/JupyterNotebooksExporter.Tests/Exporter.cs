@@ -1,27 +1,41 @@
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json;
 
 namespace JupyterNotebooksExporter.Tests
 {
     /// <summary>
-    /// Starts the built program the way its caller does: dotnet JupyterNotebooksExporter.dll ARGS,
-    /// from the program's output folder.
+    /// Starts the built program the way its caller does, dotnet JupyterNotebooksExporter.dll ARGS
+    /// from the program's output folder, on run files and models made from stubs/.
     /// </summary>
     public static class Exporter
     {
-        public static readonly string ProgramDir = typeof(Exporter).Assembly
-            .GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "ProgramDir").Value;
+        public static readonly string ProjectDir = Metadata("ProjectDir");
+        public static readonly string ProgramDir = Path.Combine(ProjectDir, "src", "bin", Metadata("Configuration"), "net10.0");
+        public static readonly string StubsDir = Path.Combine(ProjectDir, "stubs");
+
+        private static string Metadata(string key)
+        {
+            return typeof(Exporter).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == key).Value;
+        }
 
         /// <summary>
         /// Returns the program's own exit code: the system keeps its low byte, so -1 comes back
-        /// as 255 and is turned back into -1 here.
+        /// as 255 and is turned back into -1 here. Standard error follows standard output.
         /// </summary>
-        public static (int ExitCode, string Output) Run(params string[] args)
+        public static (int ExitCode, string Output) Start(string program, string folder, string input, params string[] args)
         {
-            var start = new ProcessStartInfo("dotnet") { WorkingDirectory = ProgramDir, RedirectStandardOutput = true, RedirectStandardError = true };
-            start.ArgumentList.Add(Path.Combine(ProgramDir, "JupyterNotebooksExporter.dll"));
+            var start = new ProcessStartInfo(program)
+            {
+                WorkingDirectory = folder,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            start.Environment["MPLBACKEND"] = "Agg";
             foreach (var arg in args)
             {
                 start.ArgumentList.Add(arg);
@@ -29,10 +43,50 @@ namespace JupyterNotebooksExporter.Tests
 
             using (var process = Process.Start(start))
             {
+                process.StandardInput.Write(input);
+                process.StandardInput.Close();
                 var error = process.StandardError.ReadToEndAsync();
                 var output = process.StandardOutput.ReadToEnd() + error.Result;
                 process.WaitForExit();
                 return ((sbyte)process.ExitCode, output);
+            }
+        }
+
+        public static (int ExitCode, string Output) Run(params string[] args)
+        {
+            return Start("dotnet", ProgramDir, string.Empty, args.Prepend(Path.Combine(ProgramDir, "JupyterNotebooksExporter.dll")).ToArray());
+        }
+
+        /// <summary>
+        /// Makes run.gep in a new folder from a stub's SQL and the extra SQL, and exports
+        /// out.ipynb from it and a copy of a stub model. The model count is the number of names.
+        /// </summary>
+        public static (int ExitCode, string Notebook) Export(string run, string model, string language, string outputType = "0",
+            string datasets = "2", string names = "gepModel", string sql = "")
+        {
+            var folder = Directory.CreateTempSubdirectory().FullName;
+            var runFile = Path.Combine(folder, "run.gep");
+            Start("sqlite3", folder, File.ReadAllText(Path.Combine(StubsDir, run + ".sql")) + sql, runFile);
+            var modelFile = Path.Combine(folder, model);
+            File.Copy(Path.Combine(StubsDir, "models", model), modelFile);
+
+            var notebook = Path.Combine(folder, "out.ipynb");
+            var result = Run(language, notebook, runFile, names.Split(',')[0], modelFile, outputType, datasets,
+                names.Split(',').Length.ToString(), names);
+            return (result.ExitCode, notebook);
+        }
+
+        /// <summary>
+        /// The notebook's cells in order, each as its type and its joined source.
+        /// </summary>
+        public static List<(string Type, string Source)> Cells(string notebook)
+        {
+            using (var json = JsonDocument.Parse(File.ReadAllText(notebook)))
+            {
+                return json.RootElement.GetProperty("cells").EnumerateArray()
+                    .Select(c => (c.GetProperty("cell_type").GetString(),
+                        string.Concat(c.GetProperty("source").EnumerateArray().Select(l => l.GetString()))))
+                    .ToList();
             }
         }
     }
