@@ -26,5 +26,16 @@ namespace JupyterNotebooksExporter.Tests
             Assert.Contains("Gep file not found", missingRun.Output);
             Assert.False(File.Exists(notebook));
         }
+
+        [Theory]
+        [InlineData("2", "0")]
+        [InlineData("0", "x")]
+        public void OctaveOrANonNumericOptionEndsInMinus50WithNoNotebook(string language, string outputType)
+        {
+            var (exitCode, notebook) = Exporter.Export("function_finding", "numeric.py", language, outputType);
+
+            Assert.Equal(-50, exitCode);
+            Assert.False(File.Exists(notebook));
+        }
     }
 }

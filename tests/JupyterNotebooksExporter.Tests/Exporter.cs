@@ -59,7 +59,8 @@ namespace JupyterNotebooksExporter.Tests
 
         /// <summary>
         /// Makes run.gep in a new folder from a stub's SQL and the extra SQL, and exports
-        /// out.ipynb from it and a copy of a stub model. The model count is the number of names.
+        /// out.ipynb from it and a copy of a stub model (or of the model file at a full path).
+        /// The model count is the number of names.
         /// </summary>
         public static (int ExitCode, string Notebook) Export(string run, string model, string language, string outputType = "0",
             string datasets = "2", string names = "gepModel", string sql = "")
@@ -67,13 +68,21 @@ namespace JupyterNotebooksExporter.Tests
             var folder = Directory.CreateTempSubdirectory().FullName;
             var runFile = Path.Combine(folder, "run.gep");
             Start("sqlite3", folder, File.ReadAllText(Path.Combine(StubsDir, run + ".sql")) + sql, runFile);
-            var modelFile = Path.Combine(folder, model);
+            var modelFile = Path.Combine(folder, Path.GetFileName(model));
             File.Copy(Path.Combine(StubsDir, "models", model), modelFile);
 
             var notebook = Path.Combine(folder, "out.ipynb");
             var result = Run(language, notebook, runFile, names.Split(',')[0], modelFile, outputType, datasets,
                 names.Split(',').Length.ToString(), names);
             return (result.ExitCode, notebook);
+        }
+
+        /// <summary>
+        /// Runs a query on a run file with sqlite3 and returns the rows, the column names first.
+        /// </summary>
+        public static string Query(string runFile, string sql)
+        {
+            return Start("sqlite3", Path.GetDirectoryName(runFile), string.Empty, "-header", runFile, sql).Output;
         }
 
         /// <summary>
