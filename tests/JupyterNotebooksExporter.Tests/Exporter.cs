@@ -54,7 +54,12 @@ namespace JupyterNotebooksExporter.Tests
 
         public static (int ExitCode, string Output) Run(params string[] args)
         {
-            return Start("dotnet", ProgramDir, string.Empty, args.Prepend(Path.Combine(ProgramDir, "JupyterNotebooksExporter.dll")).ToArray());
+            return RunIn(ProgramDir, args);
+        }
+
+        public static (int ExitCode, string Output) RunIn(string folder, params string[] args)
+        {
+            return Start("dotnet", folder, string.Empty, args.Prepend(Path.Combine(ProgramDir, "JupyterNotebooksExporter.dll")).ToArray());
         }
 
         /// <summary>
@@ -72,8 +77,9 @@ namespace JupyterNotebooksExporter.Tests
             File.Copy(Path.Combine(StubsDir, "models", model), modelFile);
 
             var notebook = Path.Combine(folder, "out.ipynb");
-            var result = Run(language, notebook, runFile, names.Split(',')[0], modelFile, outputType, datasets,
-                names.Split(',').Length.ToString(), names);
+            var modelNames = names.Split(',');
+            var result = Run(language, notebook, runFile, modelNames[0], modelFile, outputType, datasets,
+                modelNames.Length.ToString(), names);
             return (result.ExitCode, notebook);
         }
 

@@ -18,7 +18,7 @@ namespace JupyterNotebooksExporter.Tests
             }
 
             // The sum of the entry counts, 296, modulo 256.
-            Assert.Equal(40, Exporter.Start("dotnet", folder, string.Empty, Path.Combine(Exporter.ProgramDir, "JupyterNotebooksExporter.dll"), "GENERATE").ExitCode);
+            Assert.Equal(40, Exporter.RunIn(folder, "GENERATE").ExitCode);
             Assert.Equal(22, Directory.GetFiles(templates, "*.structure.*.json").Length);
 
             using (var layout = JsonDocument.Parse(File.ReadAllText(Path.Combine(templates, "python.structure.default.json"))))
