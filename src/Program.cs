@@ -432,11 +432,11 @@ namespace JupyterNotebooksExporter
         private static string CopyGepFileToTheOutputFolder(Args argsObj)
         {
             var extension = Path.GetExtension(argsObj.JupyterNotebookPath);
-            var fileOutput = Path.GetFileName(argsObj.JupyterNotebookPath)?.Replace(extension, ".Deployment.gep");
+            var fileOutput = string.IsNullOrEmpty(extension) ? null : Path.GetFileName(argsObj.JupyterNotebookPath)?.Replace(extension, ".Deployment.gep");
 
             if (string.IsNullOrEmpty(fileOutput))
             {
-                fileOutput = argsObj.JupyterNotebookPath + ".Deployment.gep";
+                fileOutput = Path.GetFileName(argsObj.JupyterNotebookPath) + ".Deployment.gep";
             }
 
             var destinationGepPath = Path.Combine(Path.GetDirectoryName(argsObj.JupyterNotebookPath) ?? string.Empty, fileOutput);

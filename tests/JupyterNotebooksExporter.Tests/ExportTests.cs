@@ -73,6 +73,21 @@ namespace JupyterNotebooksExporter.Tests
         }
 
         [Fact]
+        public void NotebookPathWithNoExtensionGetsTheRunCopyBesideIt()
+        {
+            var folder = Directory.CreateTempSubdirectory().FullName;
+            Directory.CreateDirectory(Path.Combine(folder, "notebooks"));
+            Exporter.Start("sqlite3", folder, File.ReadAllText(Path.Combine(Exporter.StubsDir, "function_finding.sql")), "run.gep");
+            File.Copy(Path.Combine(Exporter.StubsDir, "models", "numeric.py"), Path.Combine(folder, "model.py"));
+
+            var (exitCode, _) = Exporter.RunIn(folder, "0", "notebooks/out", "run.gep", "gepModel", "model.py", "0", "2", "1", "gepModel");
+
+            Assert.Equal(0, exitCode);
+            Assert.Contains("get_data(\"SELECT * FROM TestingSetWithLabels\")", Exporter.Cells(Path.Combine(folder, "notebooks", "out")).Last().Source);
+            Assert.True(File.Exists(Path.Combine(folder, "notebooks", "out.Deployment.gep")));
+        }
+
+        [Fact]
         public void EnsembleExportSplitsTheModelsAndFillsTheModelLists()
         {
             var model = Path.Combine(Directory.CreateTempSubdirectory().FullName, "ensemble.py");
