@@ -29,7 +29,7 @@ namespace JupyterNotebooksExporter.Jupyter
         public string FileExtension { get; set; } = ".py";
 
         [JsonProperty("nbconvert_exporter")]
-        public string NbConvertExplorer { get; set; } = "python";
+        public string NbConvertExporter { get; set; } = "python";
 
         [JsonProperty("pygments_lexer")]
         public string PygmentsLexer { get; set; } = "ipython3";
@@ -57,7 +57,7 @@ namespace JupyterNotebooksExporter.Jupyter
         public string FileExtension { get; set; } = ".r";
 
         [JsonProperty("nbconvert_exporter")]
-        public string NbConvertExplorer { get; set; } = "r";
+        public string NbConvertExporter { get; set; } = "r";
 
         [JsonProperty("pygments_lexer")]
         public string PygmentsLexer { get; set; } = "r";
